@@ -217,9 +217,7 @@ namespace ZnybInhChongQing.MyClass
         /// <returns></returns>
         public static bool Ylbzjjjsqd(JsqdModel model, DataRow drGzBmainl)
         {
-            // Unlike the stock uploads, this one sends through IguojiaPublic.Run rather than
-            // InterfacClass.Run.
-            return _interfaceMethod.I4101(new InputDataModel<SetlinfoModel, System.Collections.Generic.List<PayinfoModel>, System.Collections.Generic.List<OpspdiseinfoModel>, System.Collections.Generic.List<DiseinfoModel>, System.Collections.Generic.List<IteminfoModel>, System.Collections.Generic.List<OprninfoModel>, System.Collections.Generic.List<IcuinfoModel>>(model.setlinfo, model.payinfo, model.opspdiseinfo, model.diseinfo, model.iteminfo, model.oprninfo, model.icuinfo), IguojiaPublic.Run);
+            return _interfaceMethod.I4101(new InputDataModel<SetlinfoModel, System.Collections.Generic.List<PayinfoModel>, System.Collections.Generic.List<OpspdiseinfoModel>, System.Collections.Generic.List<DiseinfoModel>, System.Collections.Generic.List<IteminfoModel>, System.Collections.Generic.List<OprninfoModel>, System.Collections.Generic.List<IcuinfoModel>>(model.setlinfo, model.payinfo, model.opspdiseinfo, model.diseinfo, model.iteminfo, model.oprninfo, model.icuinfo), InterfacClass.Run);
         }
     }
 }
