@@ -9,8 +9,6 @@ using ZnCommon.ZnClass;
 using ZnDatabaseConnection;
 using ZnybInhChongQing.MyClass;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests
 {
     /// <summary>
