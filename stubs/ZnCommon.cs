@@ -69,7 +69,7 @@ namespace ZnCommon.ZnClass
                 while (reader.Read())
                 {
                     var values = new object[reader.FieldCount];
-                    reader.GetValues(values);
+                    for (var i = 0; i < values.Length; i++) values[i] = reader.GetValue(i);
                     if (dt.Columns.Count == 0)
                         foreach (var v in values) dt.Columns.Add(ZnGeneral.GetValueString(v).Trim());
                     else
