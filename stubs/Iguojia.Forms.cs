@@ -1,7 +1,6 @@
 // Stand-in for the maker's Iguojia windows (Iguojia.MyForm, Iguojia.YlbzjjJsqd.zy, Iguojia.Jxc):
 // each lists its rows in a grid and runs its job from a toolbar button.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -45,7 +44,7 @@ namespace Iguojia.MyForm
     /// </summary>
     public class Frm医保服务查询 : GridForm
     {
-        public readonly ToolStripComboBox Query = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+        public readonly ToolStripComboBox Query = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 180 };
 
         public Frm医保服务查询(RunDelegate<I1101Model> r1101, RunDelegate<I5201Model> r5201, RunDelegate<I5206Model> r5206,
             RunDelegate<I5202Model> r5202, RunDelegate<I5205Model> r5205, RunDelegate<I9001Model> r9001)

@@ -106,7 +106,7 @@ namespace ZnCommon.MyControl
     /// </summary>
     public class MyC1FlexGrid : UserControl, ISupportInitialize
     {
-        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true };
+        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
         public MyC1FlexGrid() { Controls.Add(Grid); }
         public bool AutoClipboard { get; set; }
         public new C1.Win.C1FlexGrid.Util.BaseControls.BorderStyleEnum BorderStyle { get; set; }
@@ -142,7 +142,7 @@ namespace ZnCommon.MyControl
     public class GridForm : DockContent
     {
         public readonly ToolStrip Bar = new ToolStrip();
-        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true };
+        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
         protected readonly RunSqlCommon Sql = new RunSqlCommon();
 
         public GridForm()
@@ -162,6 +162,7 @@ namespace ZnCommon.MyControl
         protected ToolStripTextBox Box(string label, string text = "")
         {
             var t = new ToolStripTextBox { Text = text };
+            t.TextBox.MinimumSize = new Size(140, 0);
             Bar.Items.AddRange(new ToolStripItem[] { new ToolStripLabel(label), t });
             return t;
         }

@@ -78,7 +78,7 @@ namespace ZnHisInterface.SfClass
             var feedetail = new List<object>();
             foreach (DataRow dr in dtMx.Rows)
             {
-                var amount = Convert.ToDecimal(dr["XY_SJ"]) * Convert.ToDecimal(dr["XY_ZJL"]);
+                var amount = Math.Round(Convert.ToDecimal(dr["XY_SJ"]) * Convert.ToDecimal(dr["XY_ZJL"]), 2);
                 sum += amount;
                 feedetail.Add(new
                 {
