@@ -7,7 +7,7 @@ namespace Iguojia.Model
 {
     public class I9001Model { public Dictionary<string, string> signinoutb; }
     public class I1101Model { public Dictionary<string, string> baseinfo; public DataTable insuinfo; }
-    public class I1161Model { public string certno; public string card_sn; public string psn_name; }
+    public class I1161Model { public string certno; public string card_sn; }
     public class I1201Model { public DataTable medinsinfo; }
     public class I1901Model { public DataTable list; }
     public class I9102Model { public DataTable data; }
@@ -44,7 +44,6 @@ namespace Iguojia.Model
     /// </summary>
     public class GrxxModel
     {
-        public string psn_no;
         public string psn_name;
         public decimal balc;
     }

@@ -106,8 +106,8 @@ namespace ZnCommon.MyControl
     /// </summary>
     public class MyC1FlexGrid : UserControl, ISupportInitialize
     {
-        public readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
-        public MyC1FlexGrid() { Controls.Add(Grid); }
+        private readonly DataGridView _grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+        public MyC1FlexGrid() { Controls.Add(_grid); }
         public bool AutoClipboard { get; set; }
         public new C1.Win.C1FlexGrid.Util.BaseControls.BorderStyleEnum BorderStyle { get; set; }
         public C1.Win.C1FlexGrid.ClipboardCopyModeEnum ClipboardCopyMode { get; set; }
@@ -120,7 +120,7 @@ namespace ZnCommon.MyControl
         public C1.Win.C1FlexGrid.RowCollection Rows { get; } = new C1.Win.C1FlexGrid.RowCollection();
         public C1.Win.C1FlexGrid.SelectionModeEnum SelectionMode { get; set; }
         public string StyleInfo { get; set; }
-        public object DataSource { get { return Grid.DataSource; } set { Grid.DataSource = value; } }
+        public object DataSource { get { return _grid.DataSource; } set { _grid.DataSource = value; } }
         public void BeginInit() { }
         public void EndInit() { }
     }

@@ -48,7 +48,7 @@ namespace ZnHisInterface.SfClass
         /// </summary>
         public GrxxModel QueryGrxx(RyxxModel ryxx)
         {
-            return ryxx == null ? null : new GrxxModel { psn_no = ryxx.psn_no, psn_name = ryxx.psn_name, balc = ryxx.balc };
+            return ryxx == null ? null : new GrxxModel { psn_name = ryxx.psn_name, balc = ryxx.balc };
         }
 
         /// <summary>

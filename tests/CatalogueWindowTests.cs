@@ -35,7 +35,7 @@ namespace Tests
 
         private static void Press(Form form, string text)
         {
-            form.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+            Host.Press(form.Controls.OfType<ToolStrip>().Single().Items, text);
         }
 
         private static int Count(string sql)

@@ -16,9 +16,8 @@ namespace Tests
         {
             Host.Click(menu);
             var form = Host.Opened<Frm医保信息下载>();
-            var download = form.Bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "下载");
-            download.PerformClick();
-            download.PerformClick();
+            Host.Press(form.Bar.Items, "下载");
+            Host.Press(form.Bar.Items, "下载");
             form.Close();
             return (DataTable)form.Grid.DataSource;
         }

@@ -17,12 +17,11 @@ namespace Tests
     public static class Host
     {
         public static readonly List<string> Shown = new List<string>();
-        public static bool Yes = true;
         private static readonly string LogFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZnybLog.txt");
 
         static Host()
         {
-            ZnGeneral.Answer = (text, type) => { Shown.Add(text); return Yes; };
+            ZnGeneral.Answer = (text, type) => { Shown.Add(text); return true; };
         }
 
         public static ToolStripDropDownButton Menu()
@@ -37,7 +36,12 @@ namespace Tests
         /// </summary>
         public static string Click(string text)
         {
-            return Log(() => Menu().DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick());
+            return Log(() => Press(Menu().DropDownItems, text));
+        }
+
+        public static void Press(ToolStripItemCollection items, string text)
+        {
+            items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
         }
 
         public static T Opened<T>() where T : Form

@@ -10,11 +10,6 @@ namespace Tests
 {
     public class ServiceTests
     {
-        private static void Press(ToolStrip bar, string text)
-        {
-            bar.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
-        }
-
         [Fact]
         public void ServiceQueryShowsTheRowsOrTheCentresError()
         {
@@ -22,13 +17,13 @@ namespace Tests
             var form = Host.Opened<Frm医保服务查询>();
             form.Bar.Items.OfType<ToolStripTextBox>().First().Text = "500103199001011234";
             form.Query.SelectedIndex = 1;
-            var log = Host.Log(() => Press(form.Bar, "查询"));
+            var log = Host.Log(() => Host.Press(form.Bar.Items, "查询"));
             Assert.Contains("\"infno\":\"5201\"", log);
             Assert.Equal("500103199001011234", ((DataTable)form.Grid.DataSource).Rows.Cast<DataRow>().Single()["psn_no"]);
 
             form.Bar.Items.OfType<ToolStripTextBox>().First().Text = "500103000000000000";
             form.Query.SelectedIndex = 0;
-            Host.Log(() => Press(form.Bar, "查询"));
+            Host.Log(() => Host.Press(form.Bar.Items, "查询"));
             Assert.StartsWith("【医保后台（-1）】", Host.Shown.Single());
             Assert.Null(form.Grid.DataSource);
             form.Close();
@@ -41,7 +36,7 @@ namespace Tests
                 + " ('S1', 25, 0, 25, now()), ('S2', 12.5, 2, 10.5, now()), ('S3', 99, 0, 99, now() - interval 2 day)");
             MenuClass.InZy();
             var form = Host.Opened<Frm医保对账>();
-            var log = Host.Log(() => Press(form.Bar, "对账"));
+            var log = Host.Log(() => Host.Press(form.Bar.Items, "对账"));
             form.Close();
             Assert.Contains("\"medfee_sumamt\":37.50,\"fund_pay_sumamt\":2.00,\"acct_pay\":35.50,\"fixmedins_setl_cnt\":2}", log);
             Assert.Equal("对账结果：对账平: 2笔, 医疗费用37.50元, 基金支付2.00元, 个人账户35.50元", Host.Shown.Single());

@@ -22,7 +22,7 @@ namespace Tests
         {
             Host.Click(menu);
             var form = Host.Opened<T>();
-            var log = Host.Log(form.Bar.Items.Cast<ToolStripItem>().Single(i => i.Text == button).PerformClick);
+            var log = Host.Log(() => Host.Press(form.Bar.Items, button));
             form.Close();
             return log;
         }
