@@ -1,6 +1,5 @@
 using System.Data;
 using System.Linq;
-using System.Windows.Forms;
 using Iguojia.MyForm;
 using Xunit;
 using ZnDatabaseConnection;

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Windows.Forms;
 using Iguojia.Jxc;
 using Iguojia.YlbzjjJsqd.zy;
 using Xunit;
