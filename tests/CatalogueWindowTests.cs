@@ -75,6 +75,12 @@ namespace Tests
             Assert.Equal(2, Count("select * from GZ_YBICD10"));
             Assert.Equal(2, Count("select * from GZ_YBXM where YKD110='药品'"));
             Assert.Equal(1, Count("select * from GZ_YBXM where YKD110='诊疗'"));
+
+            var xml = Path.Combine(Dir, "药品目录.xml");
+            File.WriteAllText(xml, File.ReadAllText(xml).Substring(0, 200));
+            Press(form, "上传Xml病种/诊疗/药品");
+            Assert.Equal("更新失败！", Host.Shown.Last());
+            Assert.Equal(2, Count("select * from GZ_YBXM where YKD110='药品'"));
             form.Close();
         }
 
@@ -86,9 +92,19 @@ namespace Tests
             Assert.StartsWith("没有找到病种目录文件：", Host.Shown.Single());
             form.Close();
 
+            form = Open("病种目录.xlsx", "药品目录.xlsx", "诊疗服务目录.xlsx");
+            Press(form, "上传Excel病种/诊疗/药品");
+            form.Close();
             form = Open("病种目录.xlsx", "药品目录缺剂型.xlsx", "诊疗服务目录.xlsx");
             Press(form, "上传Excel病种/诊疗/药品");
             Assert.Equal(new[] { "Excel药品目录不包含标题：剂型", "更新失败！" }, Host.Shown);
+            Assert.Equal(2, Count("select * from GZ_YBXM where YKD110='药品'"));
+
+            File.Copy(Path.Combine(Dir, "药品目录.xlsx"), Path.Combine(Dir, "病种目录.xlsx"), true);
+            Host.Shown.Clear();
+            Press(form, "上传Excel病种/诊疗/药品");
+            Assert.Equal("Excel病种目录不包含标题：病种编码", Host.Shown.First());
+            Assert.Equal(3, Count("select * from GZ_YBICD10"));
             form.Close();
         }
     }

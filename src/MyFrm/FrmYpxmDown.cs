@@ -89,9 +89,9 @@ namespace ZnybInhChongQing.MyFrm
         }
 
         /// <summary>
-        /// Returns false only when the file is missing, and in that case nothing is deleted. It has
-        /// no try/catch, so a failure in ReadXml or the insert is raised to the caller after the
-        /// delete has already run.
+        /// Returns false when the file is missing or cannot be read or inserted. The rows are
+        /// deleted only once the file has been read, so a missing or unreadable file deletes
+        /// nothing.
         /// </summary>
         private bool UpXml(string table, string where, string file)
         {
@@ -101,22 +101,31 @@ namespace ZnybInhChongQing.MyFrm
                 return false;
             }
 
-            if (string.IsNullOrEmpty(where))
+            try
             {
-                _runsql.RunDataDel(table);
-            }
-            else
-            {
-                _runsql.RunDataDel(table, where);
-            }
+                // "1=2" matches no rows, so this yields an empty table with the database schema for
+                // ReadXml to fill.
+                var dtData = _runsql.GetDataTableSql("select * from " + table + " where 1=2", table);
+                dtData.ReadXml(file);
 
-            toolStripProgressBar1.Value += 15;
-            // "1=2" matches no rows, so this yields an empty table with the database schema for
-            // ReadXml to fill.
-            var dtData = _runsql.GetDataTableSql("select * from " + table + " where 1=2", table);
-            dtData.ReadXml(file);
-            _runsql.AppendDataTableAll(dtData, table);
-            return true;
+                if (string.IsNullOrEmpty(where))
+                {
+                    _runsql.RunDataDel(table);
+                }
+                else
+                {
+                    _runsql.RunDataDel(table, where);
+                }
+
+                toolStripProgressBar1.Value += 15;
+                _runsql.AppendDataTableAll(dtData, table);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ZnGeneral.JbMess(ex.ToString());
+                return false;
+            }
         }
 
         /// <summary>
@@ -136,16 +145,14 @@ namespace ZnybInhChongQing.MyFrm
             return true;
         }
         /// <summary>
-        /// The whole disease table is deleted before the spreadsheet is read. If the header check
-        /// or the read fails, the table is left empty and the method returns false. Each successful
-        /// call adds 33 to the progress bar.
+        /// The whole disease table is deleted only once the spreadsheet has been read and checked.
+        /// If the header check or the read fails, the table is kept and the method returns false.
+        /// Each successful call adds 33 to the progress bar.
         /// </summary>
         private bool UpBz()
         {
             try
             {
-                _runsql.RunDataDel("GZ_YBICD10");
-
                 toolStripProgressBar1.Value += 10;
                 var dtData = _runsql.GetDataTableSql("select * from GZ_YBICD10 where 1=2", "GZ_YBICD10");
                 var dtExcel = ExcelClass.ExcelToDataTable(_fileBz);
@@ -180,6 +187,7 @@ namespace ZnybInhChongQing.MyFrm
 
                 toolStripProgressBar1.Value += 3;
 
+                _runsql.RunDataDel("GZ_YBICD10");
                 _runsql.AppendDataTableAll(dtData, "GZ_YBICD10");
                 toolStripProgressBar1.Value += 10;
                 return true;
@@ -195,9 +203,6 @@ namespace ZnybInhChongQing.MyFrm
         {
             try
             {
-                // Unlike the XML path, this delete also clears rows whose YKD110 is an empty
-                // string.
-                _runsql.RunDataDel("GZ_YBXM", "YKD110 is null or YKD110='' or YKD110='药品'");
                 toolStripProgressBar1.Value += 10;
                 var dtData = _runsql.GetDataTableSql("select * from GZ_YBXM where 1=2", "GZ_YBXM");
                 var dtExcel = ExcelClass.ExcelToDataTable(_fileYp);
@@ -241,6 +246,9 @@ namespace ZnybInhChongQing.MyFrm
 
                 toolStripProgressBar1.Value += 3;
 
+                // Unlike the XML path, this delete also clears rows whose YKD110 is an empty
+                // string.
+                _runsql.RunDataDel("GZ_YBXM", "YKD110 is null or YKD110='' or YKD110='药品'");
                 _runsql.AppendDataTableAll(dtData, "GZ_YBXM");
                 toolStripProgressBar1.Value += 10;
                 return true;
@@ -256,7 +264,6 @@ namespace ZnybInhChongQing.MyFrm
         {
             try
             {
-                _runsql.RunDataDel("GZ_YBXM", "YKD110 is null or YKD110='' or  YKD110='诊疗'");
                 toolStripProgressBar1.Value += 10;
                 var dtData = _runsql.GetDataTableSql("select * from GZ_YBXM where 1=2", "GZ_YBXM");
                 var dtExcel = ExcelClass.ExcelToDataTable(_fileZl);
@@ -294,6 +301,7 @@ namespace ZnybInhChongQing.MyFrm
 
                 toolStripProgressBar1.Value += 3;
 
+                _runsql.RunDataDel("GZ_YBXM", "YKD110 is null or YKD110='' or  YKD110='诊疗'");
                 _runsql.AppendDataTableAll(dtData, "GZ_YBXM");
                 toolStripProgressBar1.Value += 10;
                 return true;
