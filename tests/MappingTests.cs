@@ -29,7 +29,7 @@ namespace Tests
             var log = UploadAll();
             Assert.Single(log.Split(new[] { "\"infno\":\"3301\"" }, 0).Skip(1));
             Assert.Contains("{\"data\":[{\"fixmedins_hilist_id\":\"Y001\",\"fixmedins_hilist_name\":\"阿莫西林\",\"list_type\":\"101\",\"med_list_codg\":\"XJ01\",\"begndate\":\"2023-01-01\"", log);
-            Assert.Equal("上传成功", Host.Shown.Single());
+            Assert.Equal("上传完成，1条未找到医保目录或上传失败", Host.Shown.Single());
         }
 
         [Fact]

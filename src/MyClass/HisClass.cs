@@ -95,9 +95,9 @@ namespace ZnybInhChongQing.MyClass
         /// <summary>
         /// 项目对照
         /// </summary>
-        public void I3301(DataRow drxm, DataRow dryb)
+        public bool I3301(DataRow drxm, DataRow dryb)
         {
-            _interfaceMethod.I3301(drxm, dryb, InterfacClass.Run);
+            return _interfaceMethod.I3301(drxm, dryb, InterfacClass.Run);
         }
 
         /// <summary>

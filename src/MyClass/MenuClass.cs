@@ -208,22 +208,22 @@ namespace ZnybInhChongQing.MyClass
             }
             var jd = new MyProgressBar();
             var i = 0; //起始值
+            var n = 0; //未上传
             foreach (DataRow dr in dtYpxxb.Rows)
             {
                 // Single quotes are doubled for the SQL literal. Only the first matching catalogue
-                // row is used, and items with no match are skipped without notice.
+                // row is used; items with no match, or whose upload fails, are counted.
                 DataTable dt = _runsqlcommon.GetDataTableSql(string.Format("select * from GZ_YBXM where yka002='{0}'", ZnGeneral.GetValueString(dr["yp_ypbm"]).Replace("'", "''")), "GZ_YBXM");
-                if (dt.Rows.Count > 0)
+                if (dt.Rows.Count == 0 || !_hisClass.I3301(dr, dt.Rows[0]))
                 {
-                    _hisClass.I3301(dr, dt.Rows[0]);
+                    n++;
                 }
                 i++;
                 jd.PtValue((int)((i) / d * 100));
             }
             // The bar is forced to 100 once the loop ends.
             jd.PtValue(100);
-            // This message appears once the loop ends, whatever each I3301 call returned.
-            ZnGeneral.JbMess("上传成功");
+            ZnGeneral.JbMess(n == 0 ? "上传成功" : string.Format("上传完成，{0}条未找到医保目录或上传失败", n));
         }
         #endregion
 
