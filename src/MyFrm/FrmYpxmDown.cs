@@ -403,11 +403,11 @@ namespace ZnybInhChongQing.MyFrm
             ZnGeneral.JbMess("导出成功!");
         }
 
-        private void ToFile(string table, string where, string fiels)
+        private void ToFile(string table, string where, string file)
         {
             var dtData = _runsql.GetDataTableSql("select * from " + table + " " + where, table);
             // WriteXml overwrites any existing file at this path.
-            dtData.WriteXml(fiels);
+            dtData.WriteXml(file);
         }
 
         protected override void Dispose(bool disposing)
