@@ -41,7 +41,7 @@ namespace ZnybInhChongQing.Model
             opter = Ini("opter");
             opter_name = Ini("opter_name");
             inf_time = now.ToString("yyyy-MM-dd HH:mm:ss");
-            msgid = fixmedins_code + now.ToString("yyyyMMddHHmmss") + ((_sequence++ % 10000)).ToString("0000");
+            msgid = fixmedins_code + now.ToString("yyyyMMddHHmmss") + (_sequence++ % 10000).ToString("0000");
         }
 
         private static string Ini(string key)

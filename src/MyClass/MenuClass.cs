@@ -219,7 +219,7 @@ namespace ZnybInhChongQing.MyClass
                     n++;
                 }
                 i++;
-                jd.PtValue((int)((i) / d * 100));
+                jd.PtValue((int)(i / d * 100));
             }
             // The bar is forced to 100 once the loop ends.
             jd.PtValue(100);
